@@ -203,9 +203,7 @@ public class EffectManager : MonoBehaviour
 
     public IEnumerator E_CoEffectTwo()
     {
-        // This flips Effect_1_Parent rather than Effect_2_Parent, so Effect_2 shows unmirrored
-        // unless the two share a transform.
-        Effect_1_Parent.transform.localScale = new Vector3(-1, 1, 1);
+        Effect_2_Parent.transform.localScale = new Vector3(-1, 1, 1);
         Effect_2_GameObject.gameObject.SetActive(true);
         yield return new WaitForSeconds(2f);
         Effect_2_GameObject.gameObject.SetActive(false);

@@ -154,19 +154,18 @@ public class Game2PManager : MonoBehaviour
         // Taps only count as wins from this point. CoTimer runs until Progress leaves 1.
         Progress = 1;
         StartCoroutine("CoTimer");
+        CameraAnimator.GetComponent<CameraController>().StartCoroutine("CameraMoving");
     }
 
     /// <summary>
-    /// This measures reaction time in steps of 0.001 per frame-limited wait. Since a wait lasts at
-    /// least one frame, FloatTimer counts roughly frames divided by 1000, not seconds. For example,
-    /// 0.5 s at 60 fps gives about 0.03.
+    /// Counts the reaction time in seconds of game time, one frame's time per resume.
     /// </summary>
     public IEnumerator CoTimer()
     {
         FloatTimer = 0;
         while (Progress == 1)
         {
-            FloatTimer += 0.001f;
+            FloatTimer += Time.deltaTime;
             yield return new WaitForSeconds(0.001f);
         }
     }

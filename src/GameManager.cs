@@ -191,6 +191,7 @@ public class GameManager : MonoBehaviour
         Progress = 1;
 
         StartCoroutine("CoTimer");
+        CameraAnimator.GetComponent<CameraController>().StartCoroutine("CameraMoving");
 
         yield return new WaitForSeconds(_Time);
 
@@ -211,10 +212,7 @@ public class GameManager : MonoBehaviour
         FloatTimer = 0;
         while(Progress == 1)
         {
-            // Adds a fixed 0.001 per resume, but a frame yields at most once, so FloatTimer counts
-            // frames at thousandths per frame rather than seconds; at 60 fps, one real second adds
-            // about 0.06.
-            FloatTimer += 0.001f;
+            FloatTimer += Time.deltaTime;
             yield return new WaitForSeconds(0.001f);
         }
     }
