@@ -739,7 +739,7 @@ public class TextManager : MonoBehaviour {
 
         // The coroutine restarts itself, so this one call keeps speech appearing until the object
         // is disabled or destroyed.
-        StartCoroutine(CoSetRandomTex());
+        StartCoroutine("CoSetRandomTex");
 
     }
 
@@ -829,7 +829,7 @@ public class TextManager : MonoBehaviour {
 
         // Starts a fresh coroutine and lets this one finish, so only one chain runs. Starting
         // CoSetRandomTex again from elsewhere would add a second chain writing to the same Text.
-        StartCoroutine(CoSetRandomTex());
+        StartCoroutine("CoSetRandomTex");
     }
 
 
@@ -838,10 +838,11 @@ public class TextManager : MonoBehaviour {
     /// <summary>
     /// Plays four fixed lines in order; each is typed, shown 3 s, then hidden 3 s, and the sequence
     /// does not loop. It shares RandomTex, msg and scripttext with CoSetRandomTex, which Start
-    /// always runs. Running both at once lets each overwrite the other's text.
+    /// always runs, so it stops that chatter while it plays and starts it again at the end.
     /// </summary>
     public IEnumerator CoSetTutorialTex()
     {
+        StopCoroutine("CoSetRandomTex");
         yield return new WaitForSeconds(1f);
 
 
@@ -947,7 +948,7 @@ public class TextManager : MonoBehaviour {
 
         yield return new WaitForSeconds(3f);
 
-
+        StartCoroutine("CoSetRandomTex");
 
 
 
