@@ -13,7 +13,8 @@ public class MenuTests
     public void TitleFillsTheSliderThenOpensTheMenu()
     {
         Play.Boot();
-        Assert.True(Play.Lines.IndexOf("[_loadingSlider] value 0.98") < Play.Lines.IndexOf("scene Main"));
+        int filled = Play.Lines.IndexOf("[_loadingSlider] value 0.98");
+        Assert.True(filled >= 0 && filled < Play.Lines.IndexOf("scene Main"));
         Assert.Single(Object.FindObjectsOfType<MainManager>());
     }
 

@@ -21,9 +21,6 @@ public static class Play
     /// </summary>
     public static void Boot()
     {
-        Engine.Reset();
-        SoundManager._instance = null;
-        AssetContainer._instance = null;
         PlayerPrefs.DeleteAll();
         Restart();
     }
