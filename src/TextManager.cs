@@ -513,9 +513,9 @@ public  static class TextData
         else
         {
             if (language == "ENGLISH")
-                return "Name:Name:SkyMachine、サイクロン, Mr.Second\nAttack: 10530\nDefense:10\nSpeed: 5";
+                return "Name:The SkyMachine, Cyclone\nAttack: 90000\nDefense:250\nSpeed: 10";
             if (language == "JAPANESE")
-                return "Name:The SkyMachine, Cyclone\nAttack: 10530\nDefense:10\nSpeed: 5";
+                return "Name:SkyMachine、サイクロン\nAttack: 90000\nDefense:250\nSpeed: 10";
             if (language == "KOREAN")
                 return "Name: 천왕계를 누비는 사이클론\nAttack: 90000\nDefense:250\nSpeed: 10";
         }
@@ -678,7 +678,7 @@ public  static class TextData
                 else if (language == "JAPANESE")
                 {
                     temp.Add("私の技術を持っていこう！");
-                    temp.Add("싫다!");
+                    temp.Add("嫌だ！");
                     temp.Add(". . . .");
                 }
                 else if (language == "KOREAN")

@@ -4,15 +4,16 @@ using Xunit;
 public class TextDataTests
 {
     [Theory]
-    [InlineData("ENGLISH", "COME ON!", "YOU ARE TOO SLOW", "Name:Hero")]
-    [InlineData("JAPANESE", "かかってこい！", "遅く", "Name:主人公")]
-    [InlineData("KOREAN", "덤벼라!", "느려", "Name:주인공")]
-    public void EachLanguageHasItsOwnStrings(string language, string cue, string tooSlow, string hero)
+    [InlineData("ENGLISH", "COME ON!", "YOU ARE TOO SLOW", "Name:Hero", "Name:The SkyMachine, Cyclone")]
+    [InlineData("JAPANESE", "かかってこい！", "遅く", "Name:主人公", "Name:SkyMachine、サイクロン")]
+    [InlineData("KOREAN", "덤벼라!", "느려", "Name:주인공", "Name: 천왕계를 누비는 사이클론")]
+    public void EachLanguageHasItsOwnStrings(string language, string cue, string tooSlow, string hero, string lastBoss)
     {
         PlayerPrefs.SetString("LANGUAGE", language);
         Assert.Equal(cue, TextData.GetFinalSpeechString());
         Assert.Equal(tooSlow, TextData.GetYouAreTooSlowString());
         Assert.StartsWith(hero, TextData.GetBossRadeMainCharTex());
+        Assert.Equal(lastBoss + "\nAttack: 90000\nDefense:250\nSpeed: 10", TextData.GetBossRadeTex(25));
         Assert.NotEmpty(TextData.GetTextList_GameTwo());
     }
 
