@@ -158,7 +158,7 @@ public class Game2PManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the reaction time in seconds of game time, one frame's time per resume.
+    /// Counts the reaction time in seconds of game time, adding each frame's time.
     /// </summary>
     public IEnumerator CoTimer()
     {
@@ -166,7 +166,7 @@ public class Game2PManager : MonoBehaviour
         while (Progress == 1)
         {
             FloatTimer += Time.deltaTime;
-            yield return new WaitForSeconds(0.001f);
+            yield return null;
         }
     }
 

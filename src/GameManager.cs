@@ -213,7 +213,7 @@ public class GameManager : MonoBehaviour
         while(Progress == 1)
         {
             FloatTimer += Time.deltaTime;
-            yield return new WaitForSeconds(0.001f);
+            yield return null;
         }
     }
 

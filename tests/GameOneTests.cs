@@ -122,6 +122,7 @@ public class GameOneTests
         Assert.True(UIManager._instance.TUTORIAL_POPUP.gameObject.activeSelf);
         Play.Press("TogglecCharacter");
         Assert.Equal(0, GameManager._instance.Progress);
+        Assert.True(Play.Saw("text \"Name:The SkyMachine, Cyclone\\nAttack: 90000"));
 
         Play.Press("CloseGamePopUP");
         Until(1);
@@ -131,6 +132,20 @@ public class GameOneTests
         Assert.True(Play.Saw("leaderboard: 25 submitted"));
         Assert.Equal(25, PlayerPrefs.GetInt("BESTLEVEL", 0));
         Assert.Equal(1, PlayerPrefs.GetInt("LEVEL", 0));
+    }
+
+    [Fact]
+    public void ReactionTimeIsTheSameAtAFrameRateOverAThousand()
+    {
+        Start();
+        Until(1);
+        for (int i = 0; i < 200; i++)
+        {
+            Engine.Step(0.0005f);
+        }
+        Play.Press("TogglecCharacter");
+
+        Assert.Equal(0.1f + Play.Frame, AssetContainer._instance._GameOneTimeList[0], 3);
     }
 
     [Fact]
