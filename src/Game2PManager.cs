@@ -313,7 +313,6 @@ public class Game2PManager : MonoBehaviour
         UIManager._instance.MainCharFinishSpeechBubbleTex.text = TextData.GetYouAreTooSlowString();
         UIManager._instance.MainCharFinishSpeechBubbleImage.gameObject.SetActive(true);
         yield return new WaitForSeconds(0.5f);
-        UIManager._instance.SceneChangeAnimator.Play("SceneClose", -1, 0f);
         yield return new WaitForSeconds(0.5f);
         // Argument 0 scores player 1, and any other value scores player 2.
         StartCoroutine("CaculateScore", 0);

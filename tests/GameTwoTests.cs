@@ -41,6 +41,7 @@ public class GameTwoTests
         Assert.True(Play.Saw("[SoundManager] plays _EffectClip"));
         Assert.True(Play.Saw("[PlayerOneScoreImage[0]] sprite ScoreFailSprite"));
         Assert.True(Play.Saw("[ScoreTex_1] text \"1-0\""));
+        Assert.True(Play.Lines.IndexOf("[SceneChangeAnimator] plays SceneClose") > Play.Lines.IndexOf("[PlayerOneScoreImage[0]] sprite ScoreFailSprite"));
         Round("ToggleCharacter_R", 0);
         Assert.True(Play.Saw("[EnemyCharacterImage] sprite Fail_ToEarlySprite_2[2]"));
         Assert.True(Play.Saw("[ScoreTex_1] text \"2-0\""));
