@@ -49,10 +49,7 @@ public static class Play
 
     public static void Wait(float seconds)
     {
-        for (float t = 0; t < seconds; t += Frame)
-        {
-            Engine.Step(Frame);
-        }
+        Until(() => false, seconds);
     }
 
     /// <summary>
