@@ -4,7 +4,7 @@ using System.Collections;
 public class CameraController : MonoBehaviour {
 
     Camera _Camera;
-    float OrthGraphicSize = 359.36f;
+    float OrthographicSize = 359.36f;
 
 
     // Use this for initialization
@@ -21,7 +21,7 @@ public class CameraController : MonoBehaviour {
     {
       
 
-        _Camera.orthographicSize = OrthGraphicSize;
+        _Camera.orthographicSize = OrthographicSize;
         _Camera.orthographicSize += -3;
         yield return new WaitForSeconds(0.1f);
         _Camera.orthographicSize += -3;

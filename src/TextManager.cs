@@ -554,10 +554,10 @@ public  static class TextData
         List<string> temp = new List<string>();
         // Integer Random.Range excludes its upper bound, so this yields 0 to 6, one value per case
         // below. Adding a case means raising the 7, or the new case is never chosen.
-        int RandomINdex = UnityEngine.Random.Range(0, 7);
+        int RandomIndex = UnityEngine.Random.Range(0, 7);
         string language = PlayerPrefs.GetString("LANGUAGE", "ENGLISH");
 
-        switch (RandomINdex)
+        switch (RandomIndex)
         {
             case 0:
                 if (language == "ENGLISH")
