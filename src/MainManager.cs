@@ -174,14 +174,13 @@ public class MainManager : MonoBehaviour
     }
     private void InitMusicSoundOnOff()
     {
-        string _str = PlayerPrefs.GetString("MUSICSOUND", "ON");
         // Music is started only if nothing is playing, so returning to the menu does not restart
         // the track; when off it still plays at volume 0.
         if (!SoundManager._instance._bgmAudioSource.isPlaying)
         {
             SoundManager._instance.PlayMainBgm();
         }
-        switch (_str)
+        switch (PlayerPrefs.GetString("MUSICSOUND", "ON"))
         {
             case "ON":
                 // 0.6 is the music level used here and in ToggleMusicOnOff; keep the two in step.
@@ -214,8 +213,7 @@ public class MainManager : MonoBehaviour
 
     public void ToggleMusicOnOff()
     {
-        string _str = PlayerPrefs.GetString("MUSICSOUND", "ON");
-        switch (_str)
+        switch (PlayerPrefs.GetString("MUSICSOUND", "ON"))
         {
             case "ON":
                 SoundManager._instance._bgmAudioSource.volume = 0f;

@@ -12,8 +12,7 @@ public class TitleManager : MonoBehaviour {
 
         yield return null;
 
-        string _sceneName = "Main";
-        AsyncOperation op = Application.LoadLevelAsync(_sceneName);
+        AsyncOperation op = Application.LoadLevelAsync("Main");
         op.allowSceneActivation = false;
         // While activation is held off, progress stops at 0.9, so waiting for 1.0 here would never
         // end.
