@@ -312,8 +312,7 @@ public class Game2PManager : MonoBehaviour
         SoundManager._instance.PlaySfx_Die();
         UIManager._instance.MainCharFinishSpeechBubbleTex.text = TextData.GetYouAreTooSlowString();
         UIManager._instance.MainCharFinishSpeechBubbleImage.gameObject.SetActive(true);
-        yield return new WaitForSeconds(0.5f);
-        yield return new WaitForSeconds(0.5f);
+        yield return new WaitForSeconds(1f);
         // Argument 0 scores player 1, and any other value scores player 2.
         StartCoroutine("CaculateScore", 0);
     }
